@@ -27,14 +27,8 @@ namespace BodyMarker.Infrastructure.Repositories.Achille
         /// </summary>
         public async Task<AchillesView> GetAsync(long scanAnalysisId, CancellationToken cancellationToken = default)
         {
-            var achilleResponse =
-                
-
-                    await _dbContext.AchillesView
-                        .FirstOrDefaultAsync(a => a.
-                            ScanAnalysisId==scanAnalysisId, 
-                            cancellationToken);
-            return achilleResponse;
+            return await _dbContext.AchillesView
+                .FirstOrDefaultAsync(a => a.ScanAnalysisId == scanAnalysisId, cancellationToken);
         }
 
         /// <summary>
@@ -42,8 +36,7 @@ namespace BodyMarker.Infrastructure.Repositories.Achille
         /// </summary>
         public async Task<bool> IsExistAsync(long id, CancellationToken cancellationToken = default)
         {
-            var isExist=await _dbContext.AchillesView.AnyAsync(a => a.ScanAnalysisId == id, cancellationToken);
-            return isExist;
+            return await _dbContext.AchillesView.AnyAsync(a => a.ScanAnalysisId == id, cancellationToken);
         }
 
       

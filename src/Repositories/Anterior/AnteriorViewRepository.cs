@@ -19,8 +19,7 @@ namespace BodyMarker.Infrastructure.Repositories.Anterior
         /// </summary>
         public async Task<bool> IsExistAsync(long id, CancellationToken cancellationToken = default)
         {
-            var isExist = await _dbContext.AnteriorView.AnyAsync(a => a.ScanAnalysisId == id, cancellationToken);
-            return isExist;
+            return await _dbContext.AnteriorView.AnyAsync(a => a.ScanAnalysisId == id, cancellationToken);
         }
 
         /// <summary>
@@ -29,10 +28,8 @@ namespace BodyMarker.Infrastructure.Repositories.Anterior
         /// </summary>
         public async Task<AnteriorView> GetAsync(long scanAnalysisId, CancellationToken cancellationToken = default)
         {
-            var lateralView =
-                await _dbContext.AnteriorView.FirstOrDefaultAsync(a => a.ScanAnalysisId == scanAnalysisId,
+            return await _dbContext.AnteriorView.FirstOrDefaultAsync(a => a.ScanAnalysisId == scanAnalysisId,
                     cancellationToken);
-            return lateralView;
         }
     }
 }

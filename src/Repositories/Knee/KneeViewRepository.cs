@@ -20,8 +20,7 @@ namespace BodyMarker.Infrastructure.Repositories.Knee
         /// </summary>
         public async Task<bool> IsExistAsync(long id, CancellationToken cancellationToken)
         {
-            var isExist = await _dbContext.KneeView.AnyAsync(a => a.ScanAnalysisId == id, cancellationToken);
-            return isExist;
+            return await _dbContext.KneeView.AnyAsync(a => a.ScanAnalysisId == id, cancellationToken);
         }
 
         /// <summary>
@@ -29,9 +28,7 @@ namespace BodyMarker.Infrastructure.Repositories.Knee
         /// </summary>
         public async Task<KneeView?> GetAsync(long id, CancellationToken cancellationToken)
         {
-            var lateralView =
-                await _dbContext.KneeView.FirstOrDefaultAsync(a => a.ScanAnalysisId == id, cancellationToken);
-            return lateralView;
+            return await _dbContext.KneeView.FirstOrDefaultAsync(a => a.ScanAnalysisId == id, cancellationToken);
         }
     }
 }

@@ -23,8 +23,7 @@ namespace BodyMarker.Infrastructure.Repositories.Lateral
         /// </summary>
         public async Task<bool> IsExistAsync(long id, CancellationToken cancellationToken = default)
         {
-            var isExist = await _dbContext.LateralView.AnyAsync(a => a.ScanAnalysisId == id, cancellationToken);
-            return isExist;
+            return await _dbContext.LateralView.AnyAsync(a => a.ScanAnalysisId == id, cancellationToken);
         }
 
         /// <summary>
@@ -33,9 +32,7 @@ namespace BodyMarker.Infrastructure.Repositories.Lateral
         /// </summary>
         public async Task<LateralView> GetAsync(long id,CancellationToken cancellationToken = default)
         {
-            var lateralView =
-                await _dbContext.LateralView.FirstOrDefaultAsync(a => a.ScanAnalysisId == id, cancellationToken);
-            return lateralView;
+            return await _dbContext.LateralView.FirstOrDefaultAsync(a => a.ScanAnalysisId == id, cancellationToken);
         }
     }
 }

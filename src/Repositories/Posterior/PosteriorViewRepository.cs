@@ -21,10 +21,8 @@ namespace BodyMarker.Infrastructure.Repositories.Posterior
         /// </summary>
         public async Task<PosteriorView> GetAsync(long scanAnalysisId, CancellationToken cancellationToken)
         {
-            var lateralView =
-                await _dbContext.PosteriorView.FirstOrDefaultAsync(a => a.ScanAnalysisId == scanAnalysisId,
+            return await _dbContext.PosteriorView.FirstOrDefaultAsync(a => a.ScanAnalysisId == scanAnalysisId,
                     cancellationToken);
-            return lateralView;
         }
 
         /// <summary>
@@ -32,8 +30,7 @@ namespace BodyMarker.Infrastructure.Repositories.Posterior
         /// </summary>
         public async Task<bool> IsExistAsync(long id, CancellationToken cancellationToken = default)
         {
-            var isExist=await _dbContext.PosteriorView.AnyAsync(a => a.ScanAnalysisId == id, cancellationToken);
-            return isExist;
+            return await _dbContext.PosteriorView.AnyAsync(a => a.ScanAnalysisId == id, cancellationToken);
         }
     }
 }
